@@ -321,6 +321,7 @@ namespace BelsaRex
     [ComVisible(true)]
     public bool GetFileEncoding(string path)
     {
+      _RetObjErr = "";
       try
       {
         bool withBom;
@@ -351,6 +352,7 @@ namespace BelsaRex
     [ComVisible(true)]
     public bool SetFileEncoding(string path, string encoding)
     {
+      _RetObjErr = "";
       // Only items with EnableForSet true are valid targets, currently UTF8 and ANSI, compared
       // case-insensitively.
       bool encodingOK = _EncodingItems.FirstOrDefault(f => f.Value.Equals(encoding, StringComparison.OrdinalIgnoreCase) && f.EnableForSet) != null;

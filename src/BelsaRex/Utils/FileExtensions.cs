@@ -33,9 +33,7 @@ namespace BelsaRex.Utils
             t.FileCount = dir.GetFiles().Length;
             foreach (var item in dir.GetFiles())
             {
-                // Each length is cast to int before adding, so a single file over 2 GiB wraps to a
-                // wrong, possibly negative, value.
-                t.Size += (int)item.Length;
+                t.Size += item.Length;
             }
             if (withSubDir)
             {

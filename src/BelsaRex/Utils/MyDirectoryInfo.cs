@@ -1,0 +1,8 @@
+namespace BelsaRex.Utils
+{
+    public class MyDirectoryInfo
+    {
+        public long Size { get; set; }
+        public long FileCount { get; set; }
+    }
+}
