@@ -13,8 +13,7 @@ namespace BelsaRex.Utils
 
         public Hasher HashToSha256(string pathFileToHash)
         {
-            SHA256 sha256 = SHA256.Create();
-
+            using (SHA256 sha256 = SHA256.Create())
             using (var stream = File.OpenRead(pathFileToHash))
             {
                 Hashed = sha256.ComputeHash(stream);
@@ -24,8 +23,7 @@ namespace BelsaRex.Utils
 
         public Hasher HashToSha512(string pathFileToHash)
         {
-            SHA512 sha256 = SHA512.Create();
-
+            using (SHA512 sha256 = SHA512.Create())
             using (var stream = File.OpenRead(pathFileToHash))
             {
                 Hashed = sha256.ComputeHash(stream);
@@ -38,8 +36,7 @@ namespace BelsaRex.Utils
         /// </summary>
         public Hasher HashToSha128(string pathFileToHash)
         {
-            SHA1 sha256 = SHA1.Create();
-
+            using (SHA1 sha256 = SHA1.Create())
             using (var stream = File.OpenRead(pathFileToHash))
             {
                 Hashed = sha256.ComputeHash(stream);
@@ -49,8 +46,7 @@ namespace BelsaRex.Utils
 
         public Hasher HashToMD5(string pathFileToHash)
         {
-            MD5 sha256 = MD5.Create();
-
+            using (MD5 sha256 = MD5.Create())
             using (var stream = File.OpenRead(pathFileToHash))
             {
                 Hashed = sha256.ComputeHash(stream);
