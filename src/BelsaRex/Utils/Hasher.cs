@@ -23,10 +23,10 @@ namespace BelsaRex.Utils
 
         public Hasher HashToSha512(string pathFileToHash)
         {
-            using (SHA512 sha256 = SHA512.Create())
+            using (SHA512 sha512 = SHA512.Create())
             using (var stream = File.OpenRead(pathFileToHash))
             {
-                Hashed = sha256.ComputeHash(stream);
+                Hashed = sha512.ComputeHash(stream);
             }
             return this;
         }
@@ -36,20 +36,20 @@ namespace BelsaRex.Utils
         /// </summary>
         public Hasher HashToSha128(string pathFileToHash)
         {
-            using (SHA1 sha256 = SHA1.Create())
+            using (SHA1 sha1 = SHA1.Create())
             using (var stream = File.OpenRead(pathFileToHash))
             {
-                Hashed = sha256.ComputeHash(stream);
+                Hashed = sha1.ComputeHash(stream);
             }
             return this;
         }
 
         public Hasher HashToMD5(string pathFileToHash)
         {
-            using (MD5 sha256 = MD5.Create())
+            using (MD5 md5 = MD5.Create())
             using (var stream = File.OpenRead(pathFileToHash))
             {
-                Hashed = sha256.ComputeHash(stream);
+                Hashed = md5.ComputeHash(stream);
             }
             return this;
         }
