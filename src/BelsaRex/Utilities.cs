@@ -71,7 +71,7 @@ namespace BelsaRex
     [ComVisible(false)]
     public List<Utils.EncodingItem> EncodingItems
     {
-      get => EncodingItems = _EncodingItems;
+      get => _EncodingItems;
 
       private set => _EncodingItems = value;
     }
