@@ -29,22 +29,22 @@ namespace BelsaRex.Utils
         /// </summary>
         public static MyDirectoryInfo GetFolderSize(this DirectoryInfo dir, bool withSubDir = true)
         {
-            MyDirectoryInfo t = new MyDirectoryInfo();
-            t.FileCount = dir.GetFiles().Length;
+            MyDirectoryInfo folderSize = new MyDirectoryInfo();
+            folderSize.FileCount = dir.GetFiles().Length;
             foreach (var item in dir.GetFiles())
             {
-                t.Size += item.Length;
+                folderSize.Size += item.Length;
             }
             if (withSubDir)
             {
                 foreach (var item in dir.GetDirectories())
                 {
-                    var a = item.GetFolderSize();
-                    t.Size += a.Size;
-                    t.FileCount += a.FileCount;
+                    var subFolderSize = item.GetFolderSize();
+                    folderSize.Size += subFolderSize.Size;
+                    folderSize.FileCount += subFolderSize.FileCount;
                 }
             }
-            return t;
+            return folderSize;
         }
         /// <summary>
         /// Counts only files, never folders; an empty tree gives 0.
