@@ -76,7 +76,7 @@ namespace BelsaRex.Utils
             }
             else if (size < 1000000)
             {
-                return String.Format("{0:0.00} Kb", size / (double)1000);
+                return String.Format("{0:0.00} Kb", size / 1000d);
             }
             else
             {
